@@ -97,8 +97,9 @@ namespace UnityEngine
 
 		static void DestroyNow(Object obj)
 		{
+			if (obj.destroyed) return;
 			var go = obj as GameObject;
-			if (go == null)
+			if (ReferenceEquals(go, null))
 			{
 				var c = (Component)obj;
 				c.gameObject.components.Remove(c);
