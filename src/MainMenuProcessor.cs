@@ -107,7 +107,7 @@ public class MainMenuProcessor : MonoBehaviour
 				Application.LoadLevel("HallLegends");
 			}else if ( nextState == MenuState.Settings )
 			{
-				// Settings, Options and Main all fall back to the main menu.
+				// Settings and Main fall back to the main menu; Options shows its own board.
 				currentState = MenuState.Main;
 				nextState = MenuState.NoState;
 			}else if ( nextState == MenuState.Help)
@@ -131,7 +131,7 @@ public class MainMenuProcessor : MonoBehaviour
 				nextState = MenuState.NoState;
 			}else if ( nextState == MenuState.Options )
 			{
-				currentState = MenuState.Main;
+				currentState = MenuState.Options;
 				nextState = MenuState.NoState;
 			}else if ( nextState == MenuState.Main )
 			{
