@@ -4,9 +4,10 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// The camera looks along +z. The fight runs behind the demo row, below it and to its left; the
-	/// cubes fly up the middle, from (0, 0.2, -10) to target; the demo objects stand at z = 0 around
-	/// them, and only the two that are clicked have colliders; the grid of cells is the backdrop.
+	/// The camera looks along +z. The demo objects stand in two rows at z = 0, and only the two that
+	/// are clicked have colliders. Behind them the missiles fly from AttackShip along the bottom to
+	/// Ship1 and up the left side to Ship2, whose shield is in their way; the cubes fly up the middle
+	/// from (0, 0.2, -10) to target, clear of both; the grid of cells is the backdrop.
 	/// </summary>
 	static void EchoDemo()
 	{
@@ -18,8 +19,9 @@ public static partial class Scenes
 		attacker.echoPoolObject = Pooled<ShotBrain>("Missile", -8, -8, 5, 0.4f);
 		attacker.echoPoolSize = 16;
 		attacker.EnemyShips = new[] { Echo<SpaceShipBrain>("Ship1", 8, -8, 15), Echo<SpaceShipBrain>("Ship2", -8, 6, 15) };
+		// Wide enough to catch a missile that misses and circles back (about 1.3 out at this speed).
 		foreach (SpaceShipBrain ship in attacker.EnemyShips) Box(ship.gameObject, 2.5f, 2.5f, 2.5f);
-		Box(Echo<ShieldBrain>("Shield", -8, 3, 12).gameObject, 5, 2, 5);
+		Box(Echo<ShieldBrain>("Shield", -8, 3, 12).gameObject, 5, 2, 5); // across the way to Ship2, not touching it
 
 		var cubes = Make("CubeManager", 0, 0.2f, -10).AddComponent<CubeManager>();
 		cubes.speed = 5;
@@ -38,6 +40,7 @@ public static partial class Scenes
 		sphere.swapMaterial = new Material("SphereBrain 1") { mainTexture = (Texture)Resources.Load("sphere_dissolve") };
 		Box(Echo<OutlineByInheritance>("OutlineByInheritance", -9, 0, 0).gameObject, 2, 2, 2);
 
+		// The copies spread over 770 by 448 units, which fill the view this far back.
 		GameObject prefab = Make("Cell", 0, 0, 500);
 		Look(prefab, "cell");
 		prefab.SetActive(false);
