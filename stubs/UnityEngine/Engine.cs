@@ -97,6 +97,7 @@ namespace UnityEngine
 
 		static void DestroyNow(Object obj)
 		{
+			if (obj.destroyed) return;
 			var go = obj as GameObject;
 			if (go == null)
 			{
