@@ -34,6 +34,7 @@ public static partial class Scenes
 		MainCamera(0, 0, -10);
 		GameObject table = Make("GameProcess", 0, 0, 0);
 		table.AddComponent<AudioSource>();
+		// The health, hits and attack times keep the values the script gives them.
 		var game = table.AddComponent<GameProcess>();
 		game.cardGood = Sound("card_good");
 		game.cardNext = Sound("card_next");
