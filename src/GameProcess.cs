@@ -1030,7 +1030,7 @@ public class GameProcess : MonoBehaviour {
 				iLevelScore = iLevelScore + (CharacterLevel * 1000);
 			
 				// set achievement
-				theGlobalObject.SetAchievement(CharacterLevel);
+				theGlobalObject.SetAchievement(CharacterLevel - 1);
 			}
 		}
 		else if(theGlobalObject.gamePick == GamePicks.Elevens)
@@ -1082,7 +1082,7 @@ public class GameProcess : MonoBehaviour {
 				iLevelScore = iLevelScore + (CharacterLevel * 1000);
 			
 				// set achievement
-				theGlobalObject.SetAchievement(CharacterLevel);
+				theGlobalObject.SetAchievement(CharacterLevel - 1);
 			}
 			else
 			{

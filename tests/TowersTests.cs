@@ -76,6 +76,7 @@ public class TowersTests
 		Play.Do("wait 7");
 		Assert.Equal("Level 2", game.GameLevel.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("ach_towers_0"));
+		Assert.Equal(0, PlayerPrefs.GetInt("ach_towers_1"));
 		Assert.True(PlayerPrefs.GetInt("score_towers_0") > 1000);
 		Assert.NotNull(GameObject.Find("Monster2"));
 		Assert.Null(GameObject.Find("Monster1"));
