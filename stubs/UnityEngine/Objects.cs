@@ -94,7 +94,8 @@ namespace UnityEngine
 			AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
-		GameObject(bool registered) { }
+		/// <summary>A bare object for Instantiate, which registers it and copies its components itself.</summary>
+		GameObject(bool bare) { }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return activeSelfValue; } }
