@@ -49,9 +49,7 @@ public static partial class Scenes
 	/// <summary>The main camera at that spot, looking along +z.</summary>
 	static Camera MainCamera(float x, float y, float z)
 	{
-		GameObject go = Make("Main Camera", x, y, z);
-		go.tag = "MainCamera";
-		return go.AddComponent<Camera>();
+		return Make("Main Camera", x, y, z).AddComponent<Camera>();
 	}
 
 	/// <summary>The art and sound are missing: blank clips named after what they stand for.</summary>

@@ -85,7 +85,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		bool activeSelfValue = true;
 		public int layer;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -158,7 +157,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
 		{
-			var clone = new GameObject(true) { name = name, layer = layer, tag = tag, activeSelfValue = activeSelfValue };
+			var clone = new GameObject(true) { name = name, layer = layer, activeSelfValue = activeSelfValue };
 			Engine.objects.Add(clone);
 			map[this] = clone;
 			foreach (Component c in components)
@@ -183,7 +182,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
@@ -255,9 +253,8 @@ namespace UnityEngine
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)

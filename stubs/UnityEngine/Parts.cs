@@ -22,7 +22,6 @@ namespace UnityEngine
 		public void SetFloat(string propertyName, float value) { values[propertyName] = new Vector4(value, 0, 0, 0); }
 		public float GetFloat(string propertyName) { Vector4 v; return values.TryGetValue(propertyName, out v) ? v.x : 0; }
 		public void SetVector(string propertyName, Vector4 value) { values[propertyName] = value; }
-		public Vector4 GetVector(string propertyName) { Vector4 v; values.TryGetValue(propertyName, out v); return v; }
 	}
 
 	public class Renderer : Component
@@ -89,8 +88,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public class Light : Behaviour { }
