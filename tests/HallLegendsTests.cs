@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,8 +5,7 @@ public class HallLegendsTests
 {
 	static void OpenWithTowersAchievement(int id)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
-		PlayerPrefs.path = prefs;
+		string prefs = Play.FreshPrefs();
 		PlayerPrefs.SetInt("ach_towers_" + id, 1);
 		Play.Boot("HallLegends", GamePicks.Towers, prefs);
 		Play.Do("wait 1");

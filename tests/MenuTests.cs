@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +8,7 @@ public class MenuTests
 	[InlineData("wait 0.1", "key Space")]
 	public void BootKeepsGlobalsSavesDefaultsAndReachesMainMenu(string before, string loads)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
-		PlayerPrefs.path = prefs;
+		string prefs = Play.FreshPrefs();
 		PlayerPrefs.SetString("PlayerName", "ann@example.com");
 		Play.Start("DevScreen", prefs);
 		Play.Do(before);

@@ -7,10 +7,16 @@ using UnityEngine;
 
 public static class Play
 {
-	/// <summary>Starts the scene on a fresh preferences file and a fixed seed.</summary>
+	/// <summary>Points PlayerPrefs at a new, empty file and gives its path.</summary>
+	public static string FreshPrefs()
+	{
+		return PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
+	}
+
+	/// <summary>Starts the scene on the preferences file given, or a fresh one, and a fixed seed.</summary>
 	public static void Start(string scene, string prefs = null)
 	{
-		PlayerPrefs.path = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
+		PlayerPrefs.path = prefs ?? FreshPrefs();
 		UnityEngine.Random.seed = 7;
 		Scenes.Register();
 		Engine.Start(scene);
