@@ -7,9 +7,7 @@ public static partial class Scenes
 	static void DevScreen()
 	{
 		MainCamera(0, 0, -10);
-		var globals = Make("Globals", 0, 0, 0).AddComponent<Globals>();
-		globals.fSoundVolume = 1;
-		globals.fMusicVolume = 1;
+		Make("Globals", 0, 0, 0).AddComponent<Globals>();
 		Make("DevScreen", 0, 0, 0).AddComponent<DevScreenScript>();
 		Look(Make("Splash", 0, 0, 5), "devscreen");
 	}

@@ -34,6 +34,6 @@ public class AttackShip : EchoPoolManager
 		
 		// give the pooled missle object the start position, direction to fire, the target, and speed
 		if(missle != null)
-			missle.Shoot(transform.position, new Vector3(Random.Range(-1,1),Random.Range(-1,1), 1), EnemyShips[Random.Range(0,2)].transform, shotSpeed);
+			missle.Shoot(transform.position, new Vector3(Random.Range(-1.0f,1.0f),Random.Range(-1.0f,1.0f), 1), EnemyShips[Random.Range(0,2)].transform, shotSpeed);
 	}
 }

@@ -125,6 +125,7 @@ public class GameProcess : MonoBehaviour {
 	
 	private int bShowHelp = 0;
 	private int iPauseGame = 0;
+	private int pausedAt;
 	private float helpTimer = 0;
 	
 	// used for timing
@@ -609,12 +610,16 @@ public class GameProcess : MonoBehaviour {
 						if(iPauseGame == 0)
 						{
 							iPauseGame = 1;
+							pausedAt = (int)cacheTime;
 							objHitToPause.SetActive(false);
 							objHitToUnPause.SetActive(true);
 						}
 						else
 						{
 							iPauseGame = 0;
+							// The monster's attack and the combo's decay wait out the pause.
+							timeTillMonsterAttack += (int)cacheTime - pausedAt;
+							BonusTimer += (int)cacheTime - pausedAt;
 							objHitToPause.SetActive(true);
 							objHitToUnPause.SetActive(false);
 							HidePauseMessage = (int)(Time.time + 5);
@@ -825,7 +830,7 @@ public class GameProcess : MonoBehaviour {
 					ParticleEmitter go = null;
 				
 					go = (ParticleEmitter)Instantiate(hitParticles, InPlayCard.transform.position, InPlayCard.transform.rotation);
-					Destroy(go, 1);
+					Destroy(go.gameObject, 1);
 					
 
 					if(theGlobalObject.gamePick == GamePicks.Elevens)
@@ -929,7 +934,7 @@ public class GameProcess : MonoBehaviour {
 		if(showParticles != 0)
 		{
 			go = (ParticleEmitter)Instantiate(hitParticles, hitcardScript.transform.position, hitcardScript.transform.rotation);
-			Destroy(go, 1);
+			Destroy(go.gameObject, 1);
 		}
 			
 		if(showAxesFly == 1 && theGlobalObject.gamePick == GamePicks.Towers)
@@ -994,15 +999,10 @@ public class GameProcess : MonoBehaviour {
 		
 		initiator = 0; // it is the player
 		
-		// The matched card becomes the new play card. theValue and theSuit come from the caller's
-		// last ProcessInput, so they must be set before this call.
-		InPlayCard.SendMessage("SetValue", theValue);
-		InPlayCard.SendMessage("SetSuit", theSuit);
+		// The matched card becomes the new play card, with its own value and suit.
+		InPlayCard.SendMessage("SetValue", hitcardScript.GetValue());
+		InPlayCard.SendMessage("SetSuit", (int)hitcardScript.GetSuit());
 		InPlayCard.SendMessage("SetTexture");
-		
-		// Advance the deck after every hit, so the next draw or the next layout card does not
-		// repeat the one just used.
-		theCardDeck.GetNextCard();
 
 		attackSplash.SendMessage("ShowPlayerMessage");
 		
@@ -1044,7 +1044,7 @@ public class GameProcess : MonoBehaviour {
 				if(selectedCardScripts[j].IsThisCardSelected() == 1 && selectedCardScripts[j].IsThisThePlayCard() == 0)
 				{
 					go = (ParticleEmitter)Instantiate(hitParticles, selectedCardScripts[j].transform.position, selectedCardScripts[j].transform.rotation);
-					Destroy(go, 1);
+					Destroy(go.gameObject, 1);
 					
 					cardsLeft--;
 					
@@ -1062,7 +1062,7 @@ public class GameProcess : MonoBehaviour {
 					theCardDeck.GetNextCard();
 					
 					go = (ParticleEmitter)Instantiate(hitParticles, InPlayCard.transform.position, InPlayCard.transform.rotation);
-					Destroy(go, 1);
+					Destroy(go.gameObject, 1);
 					
 					selectedCardScripts[j] = null;
 				}

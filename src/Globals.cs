@@ -52,9 +52,8 @@ public class Globals : MonoBehaviour
 			fSoundVolume = PlayerPrefs.GetFloat("SoundVolume");
 		}else
 		{
-			// Only the saved preference is set here; fSoundVolume keeps its inspector value on a
-			// first run.
 			PlayerPrefs.SetFloat("SoundVolume", 1.0f);
+			fSoundVolume = 1.0f;
 		}
 		
 		// music volume
@@ -63,9 +62,8 @@ public class Globals : MonoBehaviour
 			fMusicVolume = PlayerPrefs.GetFloat("MusicVolume");
 		}else
 		{
-			// Same as sound: the field is not set to 1.0 on a first run, only the saved
-			// preference.
 			PlayerPrefs.SetFloat("MusicVolume", 1.0f);
+			fMusicVolume = 1.0f;
 		}
 		
 		// player name
@@ -79,8 +77,8 @@ public class Globals : MonoBehaviour
 		}
 		
 		
-		// Fourteen slots per game; GetAchievement, SetScore and the rest index these arrays
-		// directly, so an id outside 0-13 throws.
+		// Fourteen slots per game; GetAchievement and GetScore index these arrays directly, so an
+		// id outside 0-13 throws there. The setters keep nothing for levels past the fourteenth.
 		AchievementsUnlocked_Towers = new int[14];
 		AchievementsUnlocked_Elevens = new int[14];
 		AchievementsUnlocked_21 = new int[14];
@@ -213,6 +211,8 @@ public class Globals : MonoBehaviour
 	public void SetAchievement(int id)
 	{
 		string key = null;
+		if(id >= 14)
+			return;
 		
 		if (gamePick == GamePicks.Towers)
 		{
@@ -270,6 +270,8 @@ public class Globals : MonoBehaviour
 	public void SetScore(int id, int score)
 	{
 		string key = null;
+		if(id >= 14)
+			return;
 		
 		if (gamePick == GamePicks.Towers)
 		{

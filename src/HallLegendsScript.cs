@@ -49,12 +49,12 @@ public class HallLegendsScript : MonoBehaviour
 		//rotate the camera to look at the target
 		camera.transform.rotation = Quaternion.Slerp(camera.transform.rotation,
 												    LookingLight.gameObject.transform.rotation,
-												    Time.time * rotSpeed);
+												    Time.deltaTime * rotSpeed);
 		
 		// move the camera to the position
 		camera.transform.position = Vector3.Lerp(camera.transform.position,
 												Loc[lookingAt].transform.position,
-												Time.time * moveSpeed);
+												Time.deltaTime * moveSpeed);
 		
 		// Look for mouse clicks, the apps way handling buttons is messy but works..
 		if( (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved) || Input.GetMouseButton (0))

@@ -108,6 +108,7 @@ public class MenuPlateScript : MonoBehaviour
 		transform.position = tempPos;
 		
 		atPresentPosition = 0;
+		atStartPosition = 0;
 		
 		audio.PlayOneShot(audioChains);
 	}
@@ -118,6 +119,7 @@ public class MenuPlateScript : MonoBehaviour
 	public void GoBackHome()
 	{
 		// Jumps to the lowered height first so the rise always starts from a known position.
+		movingToPosition = 0;
 		movingBackToStart = 1;
 		
 		Vector3 tempPos = transform.position;
@@ -125,5 +127,6 @@ public class MenuPlateScript : MonoBehaviour
 		transform.position = tempPos;
 		
 		atStartPosition = 0;
+		atPresentPosition = 0;
 	}
 }

@@ -32,8 +32,10 @@ public class ScrollBrain3 : EchoGameObject
 	
 	public virtual void OnMouseUp ()
 	{
-		// Always resumes forward at 120, even if it was running in reverse before the press.
+		// Always resumes forward at 120, even if it was running in reverse before the press, and
+		// runs a full six seconds before the next reverse.
 		framerate = 120;
+		delay = 0;
 		efx.UVSetSpeed(framerate);		
 	}
 	

@@ -26,13 +26,16 @@ public class ElevensTests
 	}
 
 	[Fact]
-	public void ThreeTenValuedCardsClear()
+	public void ThreeTenValuedCardsClearAndTheLastBecomesThePlayCard()
 	{
-		Deal(10, 11, 13);
+		GameProcess game = Deal(10, 11);
+		Card(18).SetupCard(13, 2);
 		Play.Do("click Card16", "wait 2", "click Card17", "wait 2", "click Card18", "wait 1.5");
 		Assert.Null(GameObject.Find("Card16"));
 		Assert.Null(GameObject.Find("Card17"));
 		Assert.Null(GameObject.Find("Card18"));
+		Assert.Equal(13, game.InPlayCard.GetValue());
+		Assert.Equal("13d", game.InPlayCard.GetComponent<Renderer>().materials[1].mainTexture.name);
 	}
 
 	[Fact]

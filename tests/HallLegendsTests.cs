@@ -24,15 +24,20 @@ public class HallLegendsTests
 	}
 
 	[Fact]
-	public void NextAndPrevWrapAndExitLoadsMainMenu()
+	public void NextAndPrevGlideAndWrapAndExitLoadsMainMenu()
 	{
 		OpenWithTowersAchievement(0);
 		var hall = Play.Find<HallLegendsScript>();
-		Assert.Equal(hall.Loc[6].transform.position, hall.transform.position);
-		Play.Do("click Next", "wait 1.1");
-		Assert.Equal(hall.Loc[0].transform.position, hall.transform.position);
-		Play.Do("click Prev", "wait 1.1");
-		Assert.Equal(hall.Loc[6].transform.position, hall.transform.position);
+		System.Func<int, float> away = v => (hall.Loc[v].transform.position - hall.transform.position).magnitude;
+		Play.Do("wait 3");
+		Assert.True(away(6) < 0.01f);
+		// The camera glides: some way along a moment after the press, there a few seconds on.
+		Play.Do("click Next", "wait 0.1");
+		Assert.InRange(away(0), 5f, 35f);
+		Play.Do("wait 4");
+		Assert.True(away(0) < 0.01f);
+		Play.Do("click Prev", "wait 4");
+		Assert.True(away(6) < 0.01f);
 		Play.Do("click Exit", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
