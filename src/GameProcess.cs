@@ -65,7 +65,6 @@ public class GameProcess : MonoBehaviour {
 	
 	private int compareValue;
 	private int theValue;
-	private int theSuit;
 	
 	private RaycastHit hit;
 	private Ray ray;
@@ -647,7 +646,6 @@ public class GameProcess : MonoBehaviour {
 							{
 								theValue = hitcardScript.GetValue();
 								compareValue = InPlayCard.GetValue();
-								theSuit = (int)hitcardScript.GetSuit();
 								
 								if(Mathf.Abs(theValue - compareValue) == 1 || (theValue == 1 && compareValue == 13) || (theValue == 13 && compareValue == 1)) // is 1 off
 								{
