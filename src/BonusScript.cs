@@ -71,8 +71,4 @@ public class BonusScript : MonoBehaviour {
 			rotatingDirection = 0;
 		}
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

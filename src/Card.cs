@@ -328,8 +328,4 @@ public class Card : MonoBehaviour {
 	public virtual void OnCollisionEnter (Collision collision)
 	{
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -146,8 +146,4 @@ public class CardDeck : MonoBehaviour {
 			SetupDeck(1);
 		}
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

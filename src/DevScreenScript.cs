@@ -29,8 +29,4 @@ public class DevScreenScript : MonoBehaviour {
 	{
 		Application.LoadLevel("MainMenu");
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -849,7 +849,7 @@ public class GameProcess : MonoBehaviour {
 		}
 	}
 	
-	public virtual void UpdateScore() // changed to virtual function
+	public virtual void UpdateScore()
 	{
 		if(Time.time > GameScoreTimer)
 		{
@@ -874,13 +874,13 @@ public class GameProcess : MonoBehaviour {
 	
 	}
 	
-	public virtual void ResetBonus() // changed to virtual function
+	public virtual void ResetBonus()
 	{
 		BonusLevel = 0;
 		BonusObjectScript.ShowBonus(BonusLevel);
 	}
 	
-	public virtual void GiveBonus() // changed to virtual function
+	public virtual void GiveBonus()
 	{
 		if(BonusLevel == 0)
 		{
@@ -899,7 +899,7 @@ public class GameProcess : MonoBehaviour {
 		BonusTimer = (int)(Time.time + BonusTimerPerLevel);
 	}
 	
-	public virtual void UpdateBonus() // changed to virtual function
+	public virtual void UpdateBonus()
 	{
 		// The combo drops by only one level per BonusTimerPerLevel, not all at once, while no hit
 		// happens.
@@ -912,19 +912,19 @@ public class GameProcess : MonoBehaviour {
 		}
 	}
 	
-	public virtual void MenuButton1() // changed to virtual function
+	public virtual void MenuButton1()
 	{
 		theMenuPlate.GoBackHome();
 		waitForMenu = 1;
 	}
 	
-	public virtual void MenuButton2() // changed to virtual function
+	public virtual void MenuButton2()
 	{
 		theMenuPlate.GoBackHome();
 		waitForMenu = 2;
 	}
 			
-	public virtual void PlayerHitsMonster(GameObject theCardHit) // changed to virtual function
+	public virtual void PlayerHitsMonster(GameObject theCardHit)
 	{
 	
 		ParticleEmitter go = null;
@@ -1093,7 +1093,7 @@ public class GameProcess : MonoBehaviour {
 		}
 	}
 	
-	public virtual void PlayerGetsHit() // changed to virtual function
+	public virtual void PlayerGetsHit()
 	{
 		// start animation for attack
 		timeForCombat = (int)(Time.time + 500);
@@ -1125,7 +1125,7 @@ public class GameProcess : MonoBehaviour {
 		}
 	}
 	
-	public virtual void ProcessCombat() // changed to virtual function
+	public virtual void ProcessCombat()
 	{
 		// both are processed together as one way
 		if(initiator == 0)
