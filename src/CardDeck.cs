@@ -61,7 +61,7 @@ public class CardDeck : MonoBehaviour {
 		}
 		CardValues = new int[CardsInDeck];
 		CardSuits = new int[CardsInDeck];
-		int theRan = default(int);
+		int theRan = 0;
 		int addedCards = 0;
 		int tempCount = 0;
 		// Picks random indices (0 to CardsInDeck-1) and skips used ones until every slot is

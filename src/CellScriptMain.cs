@@ -19,7 +19,7 @@ public class CellScriptMain : MonoBehaviour
 		{
 			for(col = 0; col < 12; col++)
 			{
-				go = (GameObject)Instantiate(prefab) as GameObject;
+				go = (GameObject)Instantiate(prefab);
 				// Sharing one material lets a change to it affect every copy.
 				go.renderer.sharedMaterial = prefab.renderer.sharedMaterial;
 				go.transform.localPosition = new Vector3((col-5.5f) * 70, (row-3.5f) * 64, prefab.transform.localPosition.z);

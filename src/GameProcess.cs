@@ -216,8 +216,8 @@ public class GameProcess : MonoBehaviour {
 		
 		P_HitPointsCurrent = Player_HitPointsMax;
 		
-		PlayerHealthBar.SetHealthMax((float)Player_HitPointsMax);
-		MonsterHealthBar.SetHealthMax((float)Monster_HitPointsMax);
+		PlayerHealthBar.SetHealthMax(Player_HitPointsMax);
+		MonsterHealthBar.SetHealthMax(Monster_HitPointsMax);
 		
 		CharacterLevel++;
 		
@@ -241,11 +241,11 @@ public class GameProcess : MonoBehaviour {
 		
 		if(CharacterLevel > Monsters.Length)
 		{
-			theMonster = (GameObject)Monsters[Monsters.Length - 1];
+			theMonster = Monsters[Monsters.Length - 1];
 		}
 		else
 		{
-			theMonster = (GameObject)Monsters[CharacterLevel  - 1];
+			theMonster = Monsters[CharacterLevel  - 1];
 		}
 		
 		theMonster.SetActiveRecursively(true);
@@ -372,8 +372,6 @@ public class GameProcess : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool iPressDown = true;
-		
 		if(Input.GetKey(KeyCode.Escape))
 			ForceGameOver();
 		else if(Input.GetKey(KeyCode.Menu))
@@ -382,7 +380,7 @@ public class GameProcess : MonoBehaviour {
 		{
 			// While paused, taps still reach ProcessInput so the player can unpause. Every other
 			// game action there is blocked by its iPauseGame check.
-			if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || (Input.GetMouseButton(0) == iPressDown))
+			if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButton(0))
 			{
 				ProcessInput();
 			}
@@ -398,7 +396,7 @@ public class GameProcess : MonoBehaviour {
 				}
 				else
 				{
-					if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || (Input.GetMouseButton(0) == iPressDown))
+					if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButton(0))
 					{
 						ProcessInput();
 					}
@@ -510,7 +508,7 @@ public class GameProcess : MonoBehaviour {
 			else
 			
 			{
-				if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || (Input.GetMouseButton(0) == iPressDown))
+				if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButton(0))
 				{
 					// Taps are ignored while the play card is waiting for a new number, so a match
 					// cannot use a card halfway through its flip.
@@ -825,9 +823,7 @@ public class GameProcess : MonoBehaviour {
 					if(cardNext != null)
 						audio.PlayOneShot(cardNext);
 					
-					ParticleEmitter go = null;
-				
-					go = (ParticleEmitter)Instantiate(hitParticles, InPlayCard.transform.position, InPlayCard.transform.rotation);
+					ParticleEmitter go = (ParticleEmitter)Instantiate(hitParticles, InPlayCard.transform.position, InPlayCard.transform.rotation);
 					Destroy(go.gameObject, 1);
 					
 
@@ -937,12 +933,9 @@ public class GameProcess : MonoBehaviour {
 			
 		if(showAxesFly == 1 && theGlobalObject.gamePick == GamePicks.Towers)
 		{
-			GameObject flyingGO = null;
+			GameObject flyingGO = (GameObject)Instantiate(throwingAxe);
 		
-			flyingGO = (GameObject)Instantiate(throwingAxe);
-		
-			ThrowingAxeScript sc_ThrowingAxeScript = null;
-			sc_ThrowingAxeScript = (ThrowingAxeScript)flyingGO.GetComponent(typeof(ThrowingAxeScript));
+			ThrowingAxeScript sc_ThrowingAxeScript = (ThrowingAxeScript)flyingGO.GetComponent(typeof(ThrowingAxeScript));
 		
 			sc_ThrowingAxeScript.ThrowWeapon(ButtonHit);
 		

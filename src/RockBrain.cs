@@ -6,9 +6,8 @@ public class RockBrain : EchoGameObject
 	public virtual void Start ()
 	{
 		// continuous rotating of image
-		EchoFXEvent efx = null;
 		// Only the fourth component is non-zero.
-		efx = EchoFXEvent.Scroll_echoUV(this, new Vector4(0,0,0,0.01f));
+		EchoFXEvent.Scroll_echoUV(this, new Vector4(0,0,0,0.01f));
 	}
 	
 	public virtual void Update ()

@@ -11,8 +11,7 @@ public class SpaceShipBrain : EchoGameObject
 	public virtual void OnCollisionEnter (Collision col)
 	{
 		// shake, then flash out the ship using Line filter
-		EchoFXEvent efx = null;
-		efx = EchoFXEvent.ShakeGameObject(cachedTransform, 0.01f, 0.3f);
+		EchoFXEvent efx = EchoFXEvent.ShakeGameObject(cachedTransform, 0.01f, 0.3f);
 		// Every collision shakes the ship and flashes the filter, including the one that
 		// deactivates it.
 		efx.AddFilter(EchoFilter.Line, 0.5f, 1.0f);

@@ -6,10 +6,9 @@ public class SphereBrain : EchoGameObject
 	public virtual void Start ()
 	{
 		// dissolve in, wait 5 seconds, then dissolve out
-		EchoFXEvent efx = null;
 		// Dissolve-in swaps material as it starts, and dissolve-out swaps again when it finishes,
 		// so SwapMaterial runs twice.
-		efx = EchoFXEvent.Dissolve_echoShader(this, -0.5f, 1.5f, 2.0f);
+		EchoFXEvent efx = EchoFXEvent.Dissolve_echoShader(this, -0.5f, 1.5f, 2.0f);
 		efx.StartDelay(2.0f);
 		efx.SetEventStart(SwapCallback);
 
