@@ -339,7 +339,7 @@ public class GameProcess : MonoBehaviour {
 		
 		if(theGlobalObject.gamePick == GamePicks.Elevens)
 		{
-			for (int j = 0; j < 12; j++)
+			for (int j = 0; j < selectedCardScripts.Length; j++)
 			{
 				if(selectedCardScripts[j] != null)
 				{
@@ -703,7 +703,7 @@ public class GameProcess : MonoBehaviour {
 							{
 								elevensTotalCount = 0;
 								
-								for (int j = 0; j < 12; j++)
+								for (int j = 0; j < selectedCardScripts.Length; j++)
 								{
 									if(selectedCardScripts[j] != null)
 										if(selectedCardScripts[j].IsThisCardSelected() == 1)
@@ -729,7 +729,7 @@ public class GameProcess : MonoBehaviour {
 								// cards.
 								if(theValue != countLeft && (elevensTotalCount + theValue != 30))
 								{
-									for (int j = 0; j < 12; j++)
+									for (int j = 0; j < selectedCardScripts.Length; j++)
 									{
 										if(selectedCardScripts[j] == null)
 										{
@@ -749,7 +749,7 @@ public class GameProcess : MonoBehaviour {
 								else if(theValue == countLeft || (elevensTotalCount + theValue == 30))
 								{
 									// got match
-									for (int j = 0; j < 12; j++)
+									for (int j = 0; j < selectedCardScripts.Length; j++)
 									{
 										if(selectedCardScripts[j] == null)
 										{
@@ -782,7 +782,7 @@ public class GameProcess : MonoBehaviour {
 							else if(hitcardScript.CheckBlocked() == false && hitcardScript.IsThisCardSelected() == 1 && cacheTime > TimeTillCanHitAgain)
 							{
 								// deselect this card
-								for (int j = 0; j < 12; j++)
+								for (int j = 0; j < selectedCardScripts.Length; j++)
 								{
 									if(selectedCardScripts[j] == hitcardScript)
 									{
@@ -829,7 +829,7 @@ public class GameProcess : MonoBehaviour {
 
 					if(theGlobalObject.gamePick == GamePicks.Elevens)
 					{
-						for (int j = 0; j < 12; j++)
+						for (int j = 0; j < selectedCardScripts.Length; j++)
 						{
 							if(selectedCardScripts[j] != null)
 							{
@@ -962,7 +962,7 @@ public class GameProcess : MonoBehaviour {
 		}
 		else if(theGlobalObject.gamePick == GamePicks.Elevens)
 		{
-			for (int j = 0; j < 12; j++)
+			for (int j = 0; j < selectedCardScripts.Length; j++)
 			{
 				if(selectedCardScripts[j] != null)
 				if(selectedCardScripts[j].IsThisCardSelected() == 1 && selectedCardScripts[j].IsThisThePlayCard() == 0)
@@ -1026,7 +1026,7 @@ public class GameProcess : MonoBehaviour {
 		}
 		else if(theGlobalObject.gamePick == GamePicks.Elevens)
 		{
-			for (int j = 0; j < 12; j++)
+			for (int j = 0; j < selectedCardScripts.Length; j++)
 			{
 				// Only selected cards from the layout are cleared and count toward cardsLeft. Any
 				// other slot that is filled holds the play card, so it is replaced with a fresh
