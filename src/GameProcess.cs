@@ -583,12 +583,12 @@ public class GameProcess : MonoBehaviour {
 				{
 					if(ButtonHit.name == "TryAgain_BringIt")
 					{
-						MenuButton1();
+						TryAgain();
 						return;
 					}
 					else if(ButtonHit.name == "TryAgain_GiveUp")
 					{
-						MenuButton2();
+						GiveUp();
 						return;
 					}
 				}			
@@ -908,13 +908,13 @@ public class GameProcess : MonoBehaviour {
 		}
 	}
 	
-	public virtual void MenuButton1()
+	public virtual void TryAgain()
 	{
 		theMenuPlate.GoBackHome();
 		waitForMenu = 1;
 	}
 	
-	public virtual void MenuButton2()
+	public virtual void GiveUp()
 	{
 		theMenuPlate.GoBackHome();
 		waitForMenu = 2;
